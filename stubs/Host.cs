@@ -39,12 +39,12 @@ namespace UnityEngine
         /// <summary>An object kept outside the scene, to be copied with Instantiate.</summary>
         public static GameObject Prefab(string name) => new GameObject(name, false);
 
-        /// <summary>A fresh start of the program, with its saved values in prefsFile.</summary>
-        public static void Reset(string prefsFile, int seed = 0)
+        /// <summary>A fresh start of the program, with its saved values in prefsFile and a fixed random seed.</summary>
+        public static void Reset(string prefsFile)
         {
             PrefsFile = prefsFile;
             PlayerPrefs.Reload();
-            Random.generator = new System.Random(seed);
+            Random.generator = new System.Random(0);
             HasQuit = false;
             Time.time = 0;
             Time.timeScale = 1;

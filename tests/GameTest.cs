@@ -22,6 +22,13 @@ public abstract class GameTest : IDisposable
 
     public void Dispose() => File.Delete(prefsFile);
 
+    /// <summary>Starts the program again with these saved values.</summary>
+    protected void StartWithSaved(string prefs)
+    {
+        File.WriteAllText(prefsFile, prefs);
+        Host.Reset(prefsFile);
+    }
+
     protected static void Open(int scene)
     {
         Host.LoadScene(scene);

@@ -17,8 +17,7 @@ public class MainMenuTests : GameTest
     [Fact]
     public void SavedHighScoresShow()
     {
-        File.WriteAllText(prefsFile, "highscore\tint\t12\nironHighscore\tint\t5\n");
-        Host.Reset(prefsFile);
+        StartWithSaved("highscore\tint\t12\nironHighscore\tint\t5\n");
         Open(0);
         Assert.Contains("High score: 12", Screen());
         Assert.Contains("Iron man high score: 5", Screen());

@@ -71,8 +71,7 @@ public class NormalGameTests : GameTest
     [Fact]
     public void ALowerScoreLeavesTheSavedHighScore()
     {
-        File.WriteAllText(prefsFile, "highscore\tint\t5\n");
-        Host.Reset(prefsFile);
+        StartWithSaved("highscore\tint\t5\n");
         Open(1);
         MissAWave();
         MissAWave();
