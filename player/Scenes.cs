@@ -96,7 +96,7 @@ public static class Scenes
             Target<Projectile_Jump>("Jump", 3),
             Target<Projectile_Fade>("Fade"),
             Target<Projectile_Explode>("Explode"),
-            Target<Projectile_BossDie>("Boss", 5, 1, "Boss"),
+            Target<Projectile_BossDie>("Boss", 3, 1, "Boss"),
             Target<Projectile_Standard>("Speedy", 1, 4),
             Target<Projectile_Jump>("Tough", 5),
         };

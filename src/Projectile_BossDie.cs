@@ -32,8 +32,8 @@ public class Projectile_BossDie : Projectile_Parent
 
     private void Die()
     {
-        health = health - 1;
-        if (health <= 0)
+        // base.Die below takes this tap's health, so its last health releases the pieces.
+        if (health <= 1)
         {
             for (int x = 0; x < explodeNum; x++)
             {
@@ -50,8 +50,7 @@ public class Projectile_BossDie : Projectile_Parent
             // A surviving hit makes it one unit faster and sends it toward a new random point.
             Bounce();
         }
-        // base.Die also takes one health and runs the flash, scoring and destroy, so each tap
-        // costs two health here.
+        // base.Die takes the one health a tap costs and runs the flash, scoring and destroy.
         base.Die();
     }
 

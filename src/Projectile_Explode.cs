@@ -23,8 +23,8 @@ public class Projectile_Explode : Projectile_Parent
 
     private void Die()
     {
-        health = health - 1;
-        if (health <= 0)
+        // base.Die below takes this tap's health, so a target on its last health explodes.
+        if (health <= 1)
         {
             for (int x = 0; x < explodeNum; x++)
             {

@@ -44,6 +44,11 @@ public class TargetKindTests : GameTest
     public void ExplodeReleasesItsPiecesOnItsLastHit()
     {
         FirstWaveOf(3);
+        foreach (var explode in Live<Projectile_Explode>("Explode")) explode.health = 2;
+        Do("tap Explode");
+        Host.Run(0.1f);
+        Assert.Equal(2, Targets("Explode").Length);
+        Assert.Empty(Targets("Piece"));
         Do("tap Explode");
         Host.Run(0.1f);
         Assert.Single(Targets("Explode"));
