@@ -25,6 +25,8 @@ public class Museum_Menu_Test : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             startPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            // A tap leaves both points equal and unreset, so a new press drops the old end point.
+            endPosition = Vector3.zero;
         }
 
         //If the Left Mouse button is not press, set the position to the OnMouseUp location
