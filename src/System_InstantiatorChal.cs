@@ -80,7 +80,7 @@ public class System_InstantiatorChal : MonoBehaviour {
 			// The integer Random.Range excludes its maximum, so with nothing unlocked this index
 			// fails.
 			GameObject poopChoice = poopArray[Random.Range(0, maxPoopType)];
-			GameObject poops = Instantiate(poopChoice, poopChoice.transform.position, Quaternion.identity) as GameObject;
+			GameObject poops = Instantiate(poopChoice, poopChoice.transform.position, Quaternion.identity);
 			SpriteRenderer poopLayer = poops.GetComponent<SpriteRenderer>();
 			// Later projectiles in a wave draw above earlier ones.
 			poopLayer.sortingOrder = poopLayer.sortingOrder + i;
@@ -93,7 +93,7 @@ public class System_InstantiatorChal : MonoBehaviour {
 			for( int i = 0; i < poopNum; i++){
 
 			GameObject poopChoice = poopArray[Random.Range(0, maxPoopType)];
-			GameObject poops = Instantiate(poopChoice, poopChoice.transform.position, Quaternion.identity) as GameObject;
+			GameObject poops = Instantiate(poopChoice, poopChoice.transform.position, Quaternion.identity);
 			SpriteRenderer poopLayer = poops.GetComponent<SpriteRenderer>();
 			poopLayer.sortingOrder = poopLayer.sortingOrder + i;
 				}
@@ -105,7 +105,7 @@ public class System_InstantiatorChal : MonoBehaviour {
 			for( int i = 0; i < poopNum; i++){
 
 			GameObject poopChoice = poopArray[Random.Range(0, maxPoopType)];
-			GameObject poops = Instantiate(poopChoice, poopChoice.transform.position, Quaternion.identity) as GameObject;
+			GameObject poops = Instantiate(poopChoice, poopChoice.transform.position, Quaternion.identity);
 			SpriteRenderer poopLayer = poops.GetComponent<SpriteRenderer>();
 			poopLayer.sortingOrder = poopLayer.sortingOrder + i;
 				}
