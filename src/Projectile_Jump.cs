@@ -6,7 +6,6 @@ using UnityEngine;
 public class Projectile_Jump : Projectile_Parent
 {
     private Vector3 target;
-    private Vector2 tempTarget;
 
     private void OnMouseDown()
     {
@@ -20,8 +19,7 @@ public class Projectile_Jump : Projectile_Parent
     {
         speed = speed + 1;
         //Set the random target positions, clamped
-        tempTarget = new Vector2(Random.Range(-1.0f, 1.0f), Random.Range(-1.0f, 1.0f));
-        target = tempTarget;
+        target = new Vector2(Random.Range(-1.0f, 1.0f), Random.Range(-1.0f, 1.0f));
 
         Vector3 vectorToTarget = target - this.transform.position;
         float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg;

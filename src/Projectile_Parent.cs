@@ -12,7 +12,6 @@ public class Projectile_Parent : MonoBehaviour
     public int health;
     public float speed;
     private Vector3 target;
-    private Vector2 tempTarget;
 
     private GameObject checker;
 
@@ -29,9 +28,8 @@ public class Projectile_Parent : MonoBehaviour
         checker = GameObject.FindGameObjectWithTag("Checker");
 
         //Set the random target positions, clamped
-        tempTarget = new Vector2(Random.Range(-1.0f, 1.0f), Random.Range(-1.0f, 1.0f));
         // The aim point is random in the square from -1 to 1 around the world origin, at z 0.
-        target = tempTarget;
+        target = new Vector2(Random.Range(-1.0f, 1.0f), Random.Range(-1.0f, 1.0f));
 
         Vector3 vectorToTarget = target - this.transform.position;
         float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg;
