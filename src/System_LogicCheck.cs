@@ -7,7 +7,7 @@ public class System_LogicCheck : MonoBehaviour {
 
 	public bool ironMan;
 
-	private int scoreCheck = 70;
+	private int nextStepTime = 70;
 	private int score;
 	public Text scoreGUI;
 	public GameObject returnButton;
@@ -99,9 +99,9 @@ public class System_LogicCheck : MonoBehaviour {
 		}
 			
 		// Every 70 seconds of play since the scene loaded, difficulty rises: at 70s, 140s and so
-		// on, scoreCheck moves 70 ahead so each step fires once.
-		if (states == GAME_STATE.PLAY  && (Time.timeSinceLevelLoad > scoreCheck)) {
-			scoreCheck += 70;
+		// on, nextStepTime moves 70 ahead so each step fires once.
+		if (states == GAME_STATE.PLAY  && (Time.timeSinceLevelLoad > nextStepTime)) {
+			nextStepTime += 70;
 
 			if (!ironMan) {
 				audioChecker.PlayVictorySound ();
