@@ -66,7 +66,7 @@ public class Projectile_Parent : MonoBehaviour
         //Disable the collider if anything else is not in progress
         if (checker.GetComponent<System_LogicCheck>().states != System_LogicCheck.GAME_STATE.PLAY)
         {
-            // Outside PLAYING, taps are ignored but the target stays visible. Movement above runs
+            // Outside PLAY, taps are ignored but the target stays visible. Movement above runs
             // in every state, including pause.
             GetComponent<Collider2D>().enabled = false;
         }
