@@ -23,8 +23,7 @@ public class System_PlayerPrefs : MonoBehaviour {
 		gameOver = true;
 
 		// Set variables to save data
-		string key;
-		key = "highscore";
+		string key = "highscore";
 
 		// If highscore already exists, see if it beats the stored record
 		if (PlayerPrefs.HasKey (key) && PlayerPrefs.GetInt (key) <= myScore) {
